@@ -208,9 +208,13 @@ namespace SPM.DataView {
 
         /// <summary>
         /// The flags start false, so every value label stays hidden until a box is ticked. This
-        /// runs on each Loaded and rebuilds the lists with fresh flags.
+        /// builds the lists, flags and units on the first Loaded only; a later Loaded (the host
+        /// hidden and shown, or reparented) keeps them and the ViewLine that listeners hold.
         /// </summary>
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
+            if (_viewLineFlag != null) {
+                return;
+            }
             _viewLineFlag = new ViewLine();
             _actualSignalUnit = new string[GRAPH_NUMBER];
             _signalUnit = new string[GRAPH_NUMBER];
