@@ -61,7 +61,7 @@ namespace SPM.DataView {
             get { return _profileData; }
             set {
                 _profileData = value;
-                double[] _multViewGraphData = GetDataMultiple();
+                double[] multViewGraphData = GetDataMultiple();
                 for (int lineIndex = 0; lineIndex < _lineLabel.Count; lineIndex++) {
                     _lineLabel[lineIndex][0].Content = value[lineIndex][0].ToString("F2");
                     for (int i = 0; i < GRAPH_NUMBER; i++) {
@@ -69,21 +69,21 @@ namespace SPM.DataView {
                         // agrees with the shown values. For example, A 1.008 and B 0.004 show as
                         // 1.01 and 0.00, so the span is 1.01 rather than 1.00.
                         if ((!Double.IsNaN(value[lineIndex][i * 3 + 4])) && (!Double.IsNaN(value[lineIndex][i * 3 + 5]))) {
-                            _lineLabel[lineIndex][i * 3 + 1].Content = (Math.Abs(Double.Parse((value[lineIndex][i * 3 + 4] * _multViewGraphData[i]).ToString("F2")) -
-                                Double.Parse((value[lineIndex][i * 3 + 5] * _multViewGraphData[i]).ToString("F2")))).ToString("F2");
+                            _lineLabel[lineIndex][i * 3 + 1].Content = (Math.Abs(Double.Parse((value[lineIndex][i * 3 + 4] * multViewGraphData[i]).ToString("F2")) -
+                                Double.Parse((value[lineIndex][i * 3 + 5] * multViewGraphData[i]).ToString("F2")))).ToString("F2");
                         } else {
                             // If A or B is NaN, the span comes from slot i*3+3 instead.
-                            _lineLabel[lineIndex][i * 3 + 1].Content = (value[lineIndex][i * 3 + 3] * _multViewGraphData[i]).ToString("F2");
+                            _lineLabel[lineIndex][i * 3 + 1].Content = (value[lineIndex][i * 3 + 3] * multViewGraphData[i]).ToString("F2");
                         }
                         if (Double.IsNaN(value[lineIndex][i * 3 + 4])) {
                             _lineLabel[lineIndex][i * 3 + 2].Content = HYPHEN;
                         } else {
-                            _lineLabel[lineIndex][i * 3 + 2].Content = (value[lineIndex][i * 3 + 4] * _multViewGraphData[i]).ToString("F2");
+                            _lineLabel[lineIndex][i * 3 + 2].Content = (value[lineIndex][i * 3 + 4] * multViewGraphData[i]).ToString("F2");
                         }
                         if (Double.IsNaN(value[lineIndex][i * 3 + 5])) {
                             _lineLabel[lineIndex][i * 3 + 3].Content = HYPHEN;
                         } else {
-                            _lineLabel[lineIndex][i * 3 + 3].Content = (value[lineIndex][i * 3 + 5] * _multViewGraphData[i]).ToString("F2");
+                            _lineLabel[lineIndex][i * 3 + 3].Content = (value[lineIndex][i * 3 + 5] * multViewGraphData[i]).ToString("F2");
                         }
                     }
                 }
