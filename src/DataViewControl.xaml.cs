@@ -105,8 +105,8 @@ namespace SPM.DataView {
             }
         }
 
-        private void SetViewLabel(List<Label> lineLabel, bool ret) {
-            if (ret) {
+        private void SetViewLabel(List<Label> lineLabel, bool visible) {
+            if (visible) {
                 foreach (Label label in lineLabel) {
                     label.Visibility = Visibility.Visible;
                 }
